@@ -138,7 +138,7 @@ public class ShipScript : MonoBehaviour {
 		float speed = 60f;
 		float damp = 10f;
 		moveVec += inputVec * Time.deltaTime * speed;
-		moveVec -= ((moveVec - Vector3.zero) * Time.deltaTime * damp); 
+		moveVec -= moveVec * Time.deltaTime * damp;
 
 		transform.position += moveVec * Time.deltaTime;
 
