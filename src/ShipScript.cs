@@ -184,8 +184,8 @@ public class ShipScript : MonoBehaviour {
 				bullet.transform.position = transform.position;
 				bullet.AddComponent<VectorRenderer>();
 				bullet.AddComponent<BulletScript>();
-				Vector3 ranRanVec = new Vector3(Random.Range(1f, -1f), 0f, Random.Range(1f, -1f));
-				bullet.GetComponent<BulletScript>().moveVec = ranRanVec.normalized * 10f;
+				Vector3 randomVec = new Vector3(Random.Range(1f, -1f), 0f, Random.Range(1f, -1f));
+				bullet.GetComponent<BulletScript>().moveVec = randomVec.normalized * 10f;
 
 				PlaySFX("shoot");
 			}
