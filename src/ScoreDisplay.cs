@@ -5,7 +5,7 @@ public class ScoreDisplay : MonoBehaviour {
 
 	VectorRenderer vecRen;
 
-	List<GameObject> checks;
+	List<GameObject> characters;
 	string spellString = "0123456789";
 
 	// Use this for initialization
@@ -13,7 +13,7 @@ public class ScoreDisplay : MonoBehaviour {
 	{
 		vecRen = GetComponent<VectorRenderer>();
 
-		checks = new List<GameObject>();
+		characters = new List<GameObject>();
 		SetScore(-2);
 	}
 	
@@ -36,12 +36,12 @@ public class ScoreDisplay : MonoBehaviour {
 			return;
 		}
 
-		for(int i = 0; i < checks.Count; i ++)
+		for(int i = 0; i < characters.Count; i ++)
 		{
-			Destroy(checks[i]);
+			Destroy(characters[i]);
 		}
 
-		checks = new List<GameObject>();
+		characters = new List<GameObject>();
 
 		spellString = secs.ToString();
 		if(secs == -1)
@@ -63,7 +63,7 @@ public class ScoreDisplay : MonoBehaviour {
 			chara.AddComponent<VectorRenderer>();
 			chara.GetComponent<VectorRenderer>().SetPoints(GetLines(spellString.Substring(i, 1)));
 
-			checks.Add(chara);
+			characters.Add(chara);
 		}
 	}
 
