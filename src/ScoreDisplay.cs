@@ -29,9 +29,9 @@ public class ScoreDisplay : MonoBehaviour {
 		}
 	}
 
-	public void SetScore(int secs)
+	public void SetScore(int score)
 	{
-		if(secs.ToString() == spellString)
+		if(score.ToString() == spellString)
 		{
 			return;
 		}
@@ -43,12 +43,12 @@ public class ScoreDisplay : MonoBehaviour {
 
 		characters = new List<GameObject>();
 
-		spellString = secs.ToString();
-		if(secs == -1)
+		spellString = score.ToString();
+		if(score == -1)
 		{
 			spellString = "PRESS BUTTON";
 		}
-		if(secs == -2)
+		if(score == -2)
 		{
 			spellString = string.Empty;
 		}
