@@ -1,4 +1,4 @@
-// One short test a job of shared/JOBS.md, through the example's scene.
+// One short test for each thing the player does, through the example's scene.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -8,7 +8,7 @@ using Xunit;
 public class JobTests
 {
 	[Fact]
-	public void J1_StartShowsTheShipBorderStarsAndTheSavedRecord()
+	public void StartShowsTheShipBorderStarsAndTheSavedRecord()
 	{
 		Game.New(1, 4242);
 		Assert.Equal(Vector3.zero, Game.ship.transform.position);
@@ -19,7 +19,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J2_KeysPushTheShipWhichFacesItsMotionAndBouncesOffTheBorder()
+	public void KeysPushTheShipWhichFacesItsMotionAndBouncesOffTheBorder()
 	{
 		Game.New(1);
 		Transform ship = Game.ship.transform;
@@ -33,7 +33,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_FireSpraysBulletsWhileTheChargeLastsThenRecharges()
+	public void FireSpraysBulletsWhileTheChargeLastsThenRecharges()
 	{
 		Game.New(1);
 		Game.Play(60);
@@ -50,7 +50,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J4_EnemiesAppearEveryPoint15SecondsThenGoLiveAndChase()
+	public void EnemiesAppearEveryPoint15SecondsThenGoLiveAndChase()
 	{
 		Game.New(1);
 		Game.Play(60);
@@ -64,7 +64,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J5_BulletsPopLiveEnemies()
+	public void BulletsPopLiveEnemies()
 	{
 		Game.New(1);
 		Game.Play(120);
@@ -75,7 +75,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J6_TouchingALiveEnemyEndsTheGame()
+	public void TouchingALiveEnemyEndsTheGame()
 	{
 		Game.New(1);
 		Assert.True(Game.PlayUntil(() => GlobalArcadey.gameOver));
@@ -93,7 +93,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_TheScoreCountsTenASecondAndABeatenRecordIsKept()
+	public void TheScoreCountsTenASecondAndABeatenRecordIsKept()
 	{
 		Game.New(1, 5);
 		Game.Play(118);
@@ -111,7 +111,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_FireRestartsOnlyOnceDeadForMoreThanASecond()
+	public void FireRestartsOnlyOnceDeadForMoreThanASecond()
 	{
 		Game.New(1);
 		Assert.True(Game.PlayUntil(() => GlobalArcadey.gameOver));
@@ -130,7 +130,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_EscapeEndsTheProgram()
+	public void EscapeEndsTheProgram()
 	{
 		Game.New(1);
 		string keys = Path.GetTempFileName();
@@ -142,7 +142,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_EveryVectorRendererIsDrawnAfterTheCameraRendersUntilDestroyed()
+	public void EveryVectorRendererIsDrawnAfterTheCameraRendersUntilDestroyed()
 	{
 		Game.New(1);
 		Game.Play(18);

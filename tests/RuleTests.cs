@@ -1,4 +1,4 @@
-// The rules that the jobs rest on: spawning, popping and the bullets' life.
+// The rules that play rests on: spawning, popping and the bullets' life.
 using UnityEngine;
 using Xunit;
 
